@@ -1,0 +1,4 @@
+public enum AItype {
+    Recond,
+    Attacker
+}
