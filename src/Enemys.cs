@@ -94,7 +94,7 @@ public class Enemys : UnityEngine.MonoBehaviour {
         if (distance > AttackDistance) {
             (this.GetComponent("CharacterMotor") as CharacterMotor).inputMoveDirection = this.transform.forward;
             IsMoving = true;
-        }
+        } else (this.GetComponent("CharacterMotor") as CharacterMotor).inputMoveDirection = new UnityEngine.Vector3();
         // An enemy that barely moved this frame also attacks or idles, even when its goal is still
         // far away.
         if (distance <= AttackDistance || distancezz < 0.1f) {

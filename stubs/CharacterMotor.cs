@@ -1,4 +1,4 @@
-// Stand-in for the Standard Assets' CharacterMotor: each Update walks along inputMoveDirection, then clears it.
+// Stand-in for the Standard Assets' CharacterMotor: each Update walks along inputMoveDirection.
 public class CharacterMotor : UnityEngine.MonoBehaviour {
     public UnityEngine.Vector3 inputMoveDirection;
 
@@ -6,6 +6,5 @@ public class CharacterMotor : UnityEngine.MonoBehaviour {
 
     public virtual void Update() {
         this.transform.position = this.transform.position + inputMoveDirection * (WalkSpeed * UnityEngine.Time.deltaTime);
-        inputMoveDirection = new UnityEngine.Vector3();
     }
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The scene is static: each test hunts a tag of its own.
+// The scene is static: each test has a tag of its own.
 public class EnemysTests {
     static Enemys Spawn(string tag, AItype type = AItype.Recond) {
         var ai = new GameObject().AddComponent<Enemys>();
@@ -71,6 +71,8 @@ public class EnemysTests {
         Assert.True(ai.IsMoving);
         Assert.Equal("Run_2", ai.Model.animation.playing);
         Assert.InRange(ai.transform.position.z, -6, -4);
+        Frames(ai, 470);
+        Assert.InRange(ai.transform.position.z, -81, -79);
     }
 
     [Fact]
