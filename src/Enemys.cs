@@ -16,7 +16,7 @@ public class Enemys : UnityEngine.MonoBehaviour {
 
     private int aiTime;
 
-    private float attacktimetemp;
+    private float lastAttackTime;
 
     private UnityEngine.Vector3 lastPos;
 
@@ -31,7 +31,7 @@ public class Enemys : UnityEngine.MonoBehaviour {
     public int AttackDamage = 2;
 
     public virtual void Start() {
-        attacktimetemp = UnityEngine.Time.time;
+        lastAttackTime = UnityEngine.Time.time;
         PositionTarget = this.transform.position + new UnityEngine.Vector3(UnityEngine.Random.Range(-reconLangth, reconLangth), 0, UnityEngine.Random.Range(-reconLangth, reconLangth));
         if (UnityEngine.GameObject.FindGameObjectWithTag(TargetTag)) Target = UnityEngine.GameObject.FindGameObjectWithTag(TargetTag).gameObject.transform;
         if (Target) PositionTarget = Target.transform.position;
@@ -82,28 +82,28 @@ public class Enemys : UnityEngine.MonoBehaviour {
         AIState();
         // This is the distance moved since last frame, so it must be read before lastPos is reset
         // below.
-        var distancezz = UnityEngine.Vector3.Distance(this.transform.position, lastPos);
+        var travelled = UnityEngine.Vector3.Distance(this.transform.position, lastPos);
         // Flattening the goal to the enemy's own height keeps the turn to yaw only and makes the
         // distance below horizontal.
         PositionTarget.y = this.transform.position.y;
         var quat = UnityEngine.Quaternion.LookRotation(PositionTarget - this.transform.position);
         this.transform.rotation = UnityEngine.Quaternion.Slerp(this.transform.rotation, quat, UnityEngine.Time.deltaTime * 20);
         distance = UnityEngine.Vector3.Distance(PositionTarget, this.transform.position);
-        Model.animation["Run_2"].speed = distancezz * 2;
-        if (distancezz > 0.1f) Model.animation.CrossFade("Run_2");
+        Model.animation["Run_2"].speed = travelled * 2;
+        if (travelled > 0.1f) Model.animation.CrossFade("Run_2");
         if (distance > AttackDistance) {
             (this.GetComponent("CharacterMotor") as CharacterMotor).inputMoveDirection = this.transform.forward;
             IsMoving = true;
         } else (this.GetComponent("CharacterMotor") as CharacterMotor).inputMoveDirection = new UnityEngine.Vector3();
         // An enemy that barely moved this frame also attacks or idles, even when its goal is still
         // far away.
-        if (distance <= AttackDistance || distancezz < 0.1f) {
+        if (distance <= AttackDistance || travelled < 0.1f) {
             if (Target && UnityEngine.Vector3.Distance(Target.transform.position, this.transform.position) <= AttackDistance) {
                 Model.animation.CrossFade("Attack_2");
                 // This allows at most one hit per AttackTime seconds.
-                if (UnityEngine.Time.time >= attacktimetemp + AttackTime) {
+                if (UnityEngine.Time.time >= lastAttackTime + AttackTime) {
                     MeleeDamage();
-                    attacktimetemp = UnityEngine.Time.time;
+                    lastAttackTime = UnityEngine.Time.time;
                 }
             } else Model.animation.CrossFade("idle_2");
         }
