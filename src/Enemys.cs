@@ -64,7 +64,7 @@ public class Enemys : UnityEngine.MonoBehaviour {
 
     public virtual void MeleeDamage() {
         var position = this.transform.position;
-        var hitColliders = (UnityEngine.Physics.OverlapSphere(position, AttackDistance) as UnityEngine.Collider[]);
+        var hitColliders = UnityEngine.Physics.OverlapSphere(position, AttackDistance);
         foreach (var hitCollider in hitColliders) {
             if (!hitCollider) continue;
             var direction = (hitCollider.transform.position - this.transform.position).normalized;
